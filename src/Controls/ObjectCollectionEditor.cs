@@ -123,9 +123,9 @@ namespace FSLib.Windows.Controls
 
         void InitControlEvents()
         {
-            // Every action button starts disabled until there is a selection or typed text.
+            // Every action button but Add starts disabled until there is a selection or typed
+            // text; Add needs neither.
             btnEdit.Enabled = btnUp.Enabled = btnDown.Enabled = btnDelete.Enabled = false;
-            btnAdd.Enabled = false;
             btnEnter.Enabled = false;
 
             lst.SelectedIndexChanged += (s, e) =>

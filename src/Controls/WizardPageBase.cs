@@ -12,11 +12,12 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 using FSLib.Windows.Dialogs;
+using FSLib.Windows.Components;
 namespace FSLib.Windows.Controls {
     /// <summary>
     /// 向导流程中的一页
     /// </summary>
-    public partial class WizardPageBase : UserControl {
+    public partial class WizardPageBase : UserControl, IWizardWithEvents {
         /// <summary>
         /// 构造
         /// </summary>
@@ -28,6 +29,12 @@ namespace FSLib.Windows.Controls {
         /// 当前的数据对象
         /// </summary>
         public object Data { get; set; }
+
+        /// <summary>
+        /// 显示在左侧导航中的步骤信息
+        /// </summary>
+        [Browsable(false)]
+        public StepInfo StepInfo { get; set; }
 
         /// <summary>
         /// 当前页面可否转向下一页

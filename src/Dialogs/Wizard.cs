@@ -183,11 +183,11 @@ namespace FSLib.Windows.Dialogs
         {
             get
             {
-                return this.bodySpliter.Panel1Collapsed;
+                return !this.bodySpliter.Panel1Collapsed;
             }
             set
             {
-                this.bodySpliter.Panel1Collapsed = value;
+                this.bodySpliter.Panel1Collapsed = !value;
             }
         }
         /// <summary>
