@@ -174,6 +174,7 @@ namespace FSLib.Windows.Components
                 if (prevControl != null)
                 {
                     prevControl.HandleCreated -= new EventHandler(Control_HandleCreated);
+                    prevControl.HandleDestroyed -= new EventHandler(Control_HandleDestroyed);
                     prevControl.Disposed -= new EventHandler(Control_Disposed);
                     if (_control is TextBox)
                     {
@@ -187,6 +188,7 @@ namespace FSLib.Windows.Components
                 if (control != null)
                 {
                     control.HandleCreated += new EventHandler(Control_HandleCreated);
+                    control.HandleDestroyed += new EventHandler(Control_HandleDestroyed);
                     control.Disposed += new EventHandler(Control_Disposed);
                     if (control is TextBox)
                     {
@@ -202,6 +204,9 @@ namespace FSLib.Windows.Components
                         UseWin32Behavior = false;
                     }
                     _editControl = control;
+                    // A handle that already exists is registered now, since its HandleCreated has
+                    // passed.
+                    if (control.IsHandleCreated && !UseWin32Behavior) CueOwnerDrawMessageFilter.AddHandleToFilter(CueProvider.GetWindowHandle(control), this);
                     // When the handle does not exist yet this call returns at once, and the hint
                     // is applied later from Control_HandleCreated.
                     ApplyCueInfo();
@@ -240,8 +245,17 @@ namespace FSLib.Windows.Components
         }
 
         /// <summary>
-        /// Setting Control to null unhooks the events and the filter entry, and clearing Provider
-        /// keeps later setter calls from applying anything.
+        /// The handle is still valid while HandleDestroyed runs, but gone once Disposed is raised,
+        /// so the filter entry is dropped here.
+        /// </summary>
+        void Control_HandleDestroyed(object sender, EventArgs e)
+        {
+            CueOwnerDrawMessageFilter.RemoveHandleToFilter(CueProvider.GetWindowHandle(_editControl));
+        }
+
+        /// <summary>
+        /// Setting Control to null unhooks the events, the filter entry having gone with the
+        /// handle, and clearing Provider keeps later setter calls from applying anything.
         /// </summary>
         private void Control_Disposed(object sender, EventArgs e)
         {

@@ -3,7 +3,10 @@
  * list" command to the designer verbs, handled by EditSteps.
  */
 using System;
+using System.ComponentModel;
 using System.ComponentModel.Design;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
 
 
 namespace FSLib.Windows.Components.Designer
@@ -23,7 +26,35 @@ namespace FSLib.Windows.Components.Designer
         private void EditSteps(object sender, EventArgs e)
         {
             VerticalNavigation nav = this.Component as VerticalNavigation;
+            // The collection editor writes the edited steps back into nav.Steps when the user
+            // presses OK.
+            EditorService service = new EditorService(nav);
+            new CollectionEditor(typeof(StepCollection)).EditValue(service, service, nav.Steps);
+            if (nav.AttachedControl != null)
+            {
+                nav.AttachedControl.Invalidate();
+            }
+        }
 
+        /// <summary>
+        /// Lets the collection editor show its form as a modal dialog outside a property grid.
+        /// </summary>
+        private class EditorService : ITypeDescriptorContext, IWindowsFormsEditorService
+        {
+            public EditorService(object instance)
+            {
+                Instance = instance;
+            }
+
+            public IContainer Container { get { return null; } }
+            public object Instance { get; private set; }
+            public PropertyDescriptor PropertyDescriptor { get { return TypeDescriptor.GetProperties(Instance)["Steps"]; } }
+            public bool OnComponentChanging() { return true; }
+            public void OnComponentChanged() { }
+            public object GetService(Type serviceType) { return serviceType == typeof(IWindowsFormsEditorService) ? this : null; }
+            public DialogResult ShowDialog(Form dialog) { return dialog.ShowDialog(); }
+            public void DropDownControl(Control control) { }
+            public void CloseDropDown() { }
         }
 
     }

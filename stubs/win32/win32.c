@@ -1,0 +1,235 @@
+/* Stand-in for the Windows DLLs user32, shell32 and dwmapi, used only under
+ * Mono on Linux (mapped by FSLib.Windows.dll.config). Not used on Windows. */
+#include <stdint.h>
+#include <stdio.h>
+#include <stdlib.h>
+#include <pthread.h>
+#include <X11/Xlib.h>
+
+#define DWM_E_COMPOSITIONDISABLED ((int32_t)0x80263001)
+
+typedef struct { int left, top, right, bottom; } RECT;
+
+static Display *dpy;
+static pthread_mutex_t dpy_lock = PTHREAD_MUTEX_INITIALIZER;
+
+static int logging(void)
+{
+	const char *v = getenv("WIN32_STUB_LOG");
+	return v && *v;
+}
+
+/* UTF-16LE, zero-terminated, to a malloc'd UTF-8 string. */
+static char *utf16_to_utf8(const uint16_t *s)
+{
+	size_t n = 0, o = 0;
+	char *out;
+	if (s)
+		while (s[n])
+			n++;
+	out = malloc(3 * n + 1);
+	if (!out)
+		return NULL;
+	for (size_t i = 0; i < n; i++) {
+		uint32_t c = s[i];
+		if (c >= 0xD800 && c <= 0xDBFF && i + 1 < n &&
+		    s[i + 1] >= 0xDC00 && s[i + 1] <= 0xDFFF) {
+			c = 0x10000 + ((c - 0xD800) << 10) + (s[i + 1] - 0xDC00);
+			i++;
+		} else if (c >= 0xD800 && c <= 0xDFFF) {
+			c = 0xFFFD; /* lone surrogate */
+		}
+		if (c < 0x80) {
+			out[o++] = c;
+		} else if (c < 0x800) {
+			out[o++] = 0xC0 | (c >> 6);
+			out[o++] = 0x80 | (c & 0x3F);
+		} else if (c < 0x10000) {
+			out[o++] = 0xE0 | (c >> 12);
+			out[o++] = 0x80 | ((c >> 6) & 0x3F);
+			out[o++] = 0x80 | (c & 0x3F);
+		} else {
+			out[o++] = 0xF0 | (c >> 18);
+			out[o++] = 0x80 | ((c >> 12) & 0x3F);
+			out[o++] = 0x80 | ((c >> 6) & 0x3F);
+			out[o++] = 0x80 | (c & 0x3F);
+		}
+	}
+	out[o] = 0;
+	return out;
+}
+
+/* ---- user32 ---- */
+
+intptr_t SendMessage(void *hwnd, int msg, int wParam, intptr_t lParam)
+{
+	if (!logging())
+		return 0;
+	if (msg == 0x1501) {
+		char *text = utf16_to_utf8((const uint16_t *)lParam);
+		fprintf(stderr, "SendMessage hwnd=0x%lx msg=0x%x wParam=%d lParam=0x%lx text=\"%s\"\n",
+			(unsigned long)(uintptr_t)hwnd, (unsigned)msg, wParam,
+			(unsigned long)(uintptr_t)lParam, text ? text : "");
+		free(text);
+	} else {
+		/* the int overload fills only the low 32 bits */
+		fprintf(stderr, "SendMessage hwnd=0x%lx msg=0x%x wParam=%d lParam=0x%x\n",
+			(unsigned long)(uintptr_t)hwnd, (unsigned)msg, wParam,
+			(unsigned)(uint32_t)lParam);
+	}
+	fflush(stderr);
+	return 0;
+}
+
+static int ignore_error(Display *d, XErrorEvent *e)
+{
+	(void)d;
+	(void)e;
+	return 0;
+}
+
+static Display *get_display(void)
+{
+	if (!dpy)
+		dpy = XOpenDisplay(NULL);
+	return dpy;
+}
+
+int GetClientRect(void *hwnd, RECT *rect)
+{
+	Window root;
+	int x, y, ok = 0;
+	unsigned int w, h, border, depth;
+
+	pthread_mutex_lock(&dpy_lock);
+	if (get_display()) {
+		int (*old)(Display *, XErrorEvent *) = XSetErrorHandler(ignore_error);
+		ok = XGetGeometry(dpy, (Window)(uintptr_t)hwnd, &root, &x, &y,
+				  &w, &h, &border, &depth);
+		XSync(dpy, False);
+		XSetErrorHandler(old);
+	}
+	pthread_mutex_unlock(&dpy_lock);
+	if (!ok)
+		return 0;
+	rect->left = 0;
+	rect->top = 0;
+	rect->right = (int)w;
+	rect->bottom = (int)h;
+	return 1;
+}
+
+void *GetFocus(void)
+{
+	Window focus = None;
+	int revert;
+
+	pthread_mutex_lock(&dpy_lock);
+	if (get_display())
+		XGetInputFocus(dpy, &focus, &revert);
+	pthread_mutex_unlock(&dpy_lock);
+	if (focus == None || focus == PointerRoot)
+		return NULL;
+	return (void *)(uintptr_t)focus;
+}
+
+intptr_t DispatchMessage(void *msg)
+{
+	(void)msg;
+	return 0;
+}
+
+int DestroyIcon(int hIcon)
+{
+	(void)hIcon;
+	return 1;
+}
+
+/* ---- shell32: answers as for a file without icon resources ---- */
+
+int ExtractIconExA(const char *file, int index, int *large, int *small, long nIcons)
+{
+	(void)large;
+	(void)small;
+	(void)nIcons;
+	if (logging()) {
+		fprintf(stderr, "ExtractIconExA file=\"%s\" index=%d\n", file ? file : "", index);
+		fflush(stderr);
+	}
+	return 0;
+}
+
+int ExtractIconA(int hInst, const char *file, int index)
+{
+	(void)hInst;
+	if (logging()) {
+		fprintf(stderr, "ExtractIconA file=\"%s\" index=%d\n", file ? file : "", index);
+		fflush(stderr);
+	}
+	return 0;
+}
+
+/* ---- dwmapi: answers as with desktop composition turned off ---- */
+
+/* Mono 6.8 ignores PreserveSig = false and passes no out pointer, reading the
+ * returned S_OK (0) as FALSE, so nothing is written through the argument. */
+int32_t DwmIsCompositionEnabled(int *enabled)
+{
+	(void)enabled;
+	return 0;
+}
+
+int32_t DwmEnableBlurBehindWindow(void *hwnd, const void *blur)
+{
+	(void)hwnd;
+	(void)blur;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmExtendFrameIntoClientArea(void *hwnd, const void *margins)
+{
+	(void)hwnd;
+	(void)margins;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmEnableComposition(int enable)
+{
+	(void)enable;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmGetColorizationColor(int *color, int *opaque)
+{
+	(void)color;
+	(void)opaque;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmRegisterThumbnail(void *dest, void *src, void **thumb)
+{
+	(void)dest;
+	(void)src;
+	(void)thumb;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmUnregisterThumbnail(void *thumb)
+{
+	(void)thumb;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmUpdateThumbnailProperties(void *thumb, const void *props)
+{
+	(void)thumb;
+	(void)props;
+	return DWM_E_COMPOSITIONDISABLED;
+}
+
+int32_t DwmQueryThumbnailSourceSize(void *thumb, void *size)
+{
+	(void)thumb;
+	(void)size;
+	return DWM_E_COMPOSITIONDISABLED;
+}
