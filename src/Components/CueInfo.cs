@@ -373,8 +373,9 @@ namespace FSLib.Windows.Components
             get { return _waterMarkImage; }
             set
             {
-                // Dropping the prepared image makes DrawWaterMark call CreateDrawImage again
-                // before the next paint.
+                // Dropping the prepared image and the block size makes DrawWaterMark call
+                // CreateDrawImage and measure again before the next paint.
+                _drawingSize = Size.Empty;
                 _drawingImg = null;
                 _waterMarkImage = value;
                 OnCueInfoChanged();

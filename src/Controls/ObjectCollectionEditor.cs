@@ -115,10 +115,11 @@ namespace FSLib.Windows.Controls
             bool isEditorTypeStringConvertable = this.EditorType != null && System.ComponentModel.TypeDescriptor.GetConverter(EditorType).CanConvertFrom(typeof(string));
             btnEnter.Visible = txtValue.Visible = (!EnableAdd) ? false : isEditorTypeStringConvertable;
             // Add and Edit both go through EditorFunc, so they are hidden without it; Delete
-            // depends only on EnableDelete.
+            // depends only on EnableDelete, and Up and Down only on EnableReorder.
             btnAdd.Visible = EnableAdd && EditorFunc != null;
             btnEdit.Visible = EditorFunc != null;
             btnDelete.Visible = EnableDelete;
+            btnUp.Visible = btnDown.Visible = EnableReorder;
         }
 
         void InitControlEvents()

@@ -108,7 +108,7 @@ namespace FSLib.Windows.Tests
                 timer.Start();
                 designer.Verbs[0].Invoke();
                 Assert.Equal("StepCollection Collection Editor", title);
-                Assert.Equal(1, nav.Steps.Count);
+                Assert.Single(nav.Steps);
                 Assert.True(repaints > 0);
             }
         }
