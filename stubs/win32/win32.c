@@ -83,8 +83,6 @@ intptr_t SendMessage(void *hwnd, int msg, int wParam, intptr_t lParam)
 
 static int ignore_error(Display *d, XErrorEvent *e)
 {
-	(void)d;
-	(void)e;
 	return 0;
 }
 
@@ -135,37 +133,33 @@ void *GetFocus(void)
 
 intptr_t DispatchMessage(void *msg)
 {
-	(void)msg;
 	return 0;
 }
 
 int DestroyIcon(int hIcon)
 {
-	(void)hIcon;
 	return 1;
 }
 
 /* ---- shell32: answers as for a file without icon resources ---- */
 
-int ExtractIconExA(const char *file, int index, int *large, int *small, long nIcons)
+static void log_icon_call(const char *name, const char *file, int index)
 {
-	(void)large;
-	(void)small;
-	(void)nIcons;
 	if (logging()) {
-		fprintf(stderr, "ExtractIconExA file=\"%s\" index=%d\n", file ? file : "", index);
+		fprintf(stderr, "%s file=\"%s\" index=%d\n", name, file ? file : "", index);
 		fflush(stderr);
 	}
+}
+
+int ExtractIconExA(const char *file, int index, int *large, int *small, long nIcons)
+{
+	log_icon_call("ExtractIconExA", file, index);
 	return 0;
 }
 
 int ExtractIconA(int hInst, const char *file, int index)
 {
-	(void)hInst;
-	if (logging()) {
-		fprintf(stderr, "ExtractIconA file=\"%s\" index=%d\n", file ? file : "", index);
-		fflush(stderr);
-	}
+	log_icon_call("ExtractIconA", file, index);
 	return 0;
 }
 
@@ -175,61 +169,15 @@ int ExtractIconA(int hInst, const char *file, int index)
  * returned S_OK (0) as FALSE, so nothing is written through the argument. */
 int32_t DwmIsCompositionEnabled(int *enabled)
 {
-	(void)enabled;
 	return 0;
 }
 
-int32_t DwmEnableBlurBehindWindow(void *hwnd, const void *blur)
-{
-	(void)hwnd;
-	(void)blur;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmExtendFrameIntoClientArea(void *hwnd, const void *margins)
-{
-	(void)hwnd;
-	(void)margins;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmEnableComposition(int enable)
-{
-	(void)enable;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmGetColorizationColor(int *color, int *opaque)
-{
-	(void)color;
-	(void)opaque;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmRegisterThumbnail(void *dest, void *src, void **thumb)
-{
-	(void)dest;
-	(void)src;
-	(void)thumb;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmUnregisterThumbnail(void *thumb)
-{
-	(void)thumb;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmUpdateThumbnailProperties(void *thumb, const void *props)
-{
-	(void)thumb;
-	(void)props;
-	return DWM_E_COMPOSITIONDISABLED;
-}
-
-int32_t DwmQueryThumbnailSourceSize(void *thumb, void *size)
-{
-	(void)thumb;
-	(void)size;
-	return DWM_E_COMPOSITIONDISABLED;
-}
+/* Every other import fails as it does without composition. */
+int32_t DwmEnableBlurBehindWindow(void *hwnd, const void *blur) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmExtendFrameIntoClientArea(void *hwnd, const void *margins) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmEnableComposition(int enable) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmGetColorizationColor(int *color, int *opaque) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmRegisterThumbnail(void *dest, void *src, void **thumb) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmUnregisterThumbnail(void *thumb) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmUpdateThumbnailProperties(void *thumb, const void *props) { return DWM_E_COMPOSITIONDISABLED; }
+int32_t DwmQueryThumbnailSourceSize(void *thumb, void *size) { return DWM_E_COMPOSITIONDISABLED; }
