@@ -57,6 +57,8 @@ namespace FSLib.Windows.Example
         public FilesPage()
         {
             StepInfo = new StepInfo { Name = "文件列表" };
+            HeaderText = "文件列表";
+            StepDescription = "添加、删除或调整项目包含的文件";
             _files.SetBounds(10, 10, 412, 225);
             _files.EnableAdd = _files.EnableDelete = _files.EnableReorder = true;
             _files.Items = new object[] { "readme.txt", "setup.exe" };

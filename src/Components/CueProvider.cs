@@ -74,9 +74,9 @@ namespace FSLib.Windows.Components
                 _cues.Remove(control);
             }
             if (cue == null) return;
-            _cues[control] = cue;
             cue.Provider = this;
             cue.Control = control;
+            _cues[control] = cue;
         }
 
         /// <summary>

@@ -215,38 +215,28 @@ namespace FSLib.Windows.Controls {
         /// </summary>
         [DisplayName("标题文字")]
         [Description("标题文字")]
-        public string HeaderText {
-            // Fixed at null with no setter. The property is not virtual, so a derived page can
-            // only hide it with new.
-            get { return null; }
-        }
+        public string HeaderText { get; set; }
 
         /// <summary>
         /// 右下角文字
         /// </summary>
         [Description("右下角文字")]
         [DisplayName("右下角文字")]
-        public string FooterText {
-            get { return null; }
-        }
+        public string FooterText { get; set; }
 
         /// <summary>
         /// 横幅图像
         /// </summary>
         [DisplayName("横幅图像")]
         [Description("横幅图像")]
-        public Image HeaderImage {
-            get { return null; }
-        }
+        public Image HeaderImage { get; set; }
 
         /// <summary>
         /// 副标题
         /// </summary>
         [Description("副标题")]
         [DisplayName("副标题")]
-        public string StepDescription {
-            get { return null; }
-        }
+        public string StepDescription { get; set; }
 
     }
 

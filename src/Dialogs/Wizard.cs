@@ -73,7 +73,7 @@ namespace FSLib.Windows.Dialogs
                     // branch.
                     this.CurrentStepIndex = 0;
                 }
-                else
+                else if (_steps.Count == 0)
                 {
                     this.btnCancel.Enabled = this.btnNext.Enabled = this.btnPrev.Enabled = false;
                 }

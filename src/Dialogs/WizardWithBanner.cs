@@ -1,7 +1,7 @@
 /*
  * Adds a GradientBanner to the header panel of the base wizard and keeps its title, image and
- * description in step with the page shown. On load the banner takes the form-level HeaderText,
- * HeaderImage and StepDescription. After each page change it uses the page's own values, each
+ * description in step with the page shown. On load, while no page is shown, the banner takes the
+ * form-level HeaderText, HeaderImage and StepDescription. After each page change it uses the page's own values, each
  * falling back to the form-level value when the page leaves it empty or null.
  */
 using System;
@@ -137,6 +137,8 @@ namespace FSLib.Windows.Dialogs
 
         private void WizardWithBanner_Load(object sender, EventArgs e)
         {
+            // A shown page has already set the banner through WizardPageIndexChanged.
+            if (CurrentStepIndex >= 0) return;
             this.gb.Text = base.HeaderText;
             this.gb.HeadImage = base.HeaderImage;
             this.gb.BriefText = base.StepDescription;

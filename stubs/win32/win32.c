@@ -1,5 +1,7 @@
 /* Stand-in for the Windows DLLs user32, shell32 and dwmapi, used only under
  * Mono on Linux (mapped by FSLib.Windows.dll.config). Not used on Windows. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -131,9 +133,48 @@ void *GetFocus(void)
 	return (void *)(uintptr_t)focus;
 }
 
-intptr_t DispatchMessage(void *msg)
+/* The library's MSG layout. */
+typedef struct {
+	void *hwnd;
+	int message;
+	intptr_t wParam, lParam;
+	int time, pt_x, pt_y;
+} MSG;
+
+/* Hands the message to the window procedure of msg->hwnd. Under Mono that is the internal static
+ * System.Windows.Forms.NativeWindow.WndProc(IntPtr, Msg, IntPtr, IntPtr), reached through the
+ * embedding API that the mono executable exports. */
+intptr_t DispatchMessage(MSG *msg)
 {
-	return 0;
+	static void *(*runtime_invoke)(void *, void *, void **, void **);
+	static void *(*object_unbox)(void *);
+	static void *wndproc;
+	void *args[4], *exc = NULL, *result;
+
+	if (!wndproc) {
+		void *(*image_loaded)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+		void *(*class_from_name)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+		void *(*method_from_name)(void *, const char *, int) = dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+		void *image, *klass;
+
+		runtime_invoke = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+		object_unbox = dlsym(RTLD_DEFAULT, "mono_object_unbox");
+		if (!image_loaded || !class_from_name || !method_from_name || !runtime_invoke || !object_unbox)
+			return 0;
+		image = image_loaded("System.Windows.Forms");
+		klass = image ? class_from_name(image, "System.Windows.Forms", "NativeWindow") : NULL;
+		wndproc = klass ? method_from_name(klass, "WndProc", 4) : NULL;
+		if (!wndproc)
+			return 0;
+	}
+	args[0] = &msg->hwnd;
+	args[1] = &msg->message;
+	args[2] = &msg->wParam;
+	args[3] = &msg->lParam;
+	result = runtime_invoke(wndproc, NULL, args, &exc);
+	if (exc || !result)
+		return 0;
+	return *(intptr_t *)object_unbox(result);
 }
 
 int DestroyIcon(int hIcon)

@@ -55,6 +55,7 @@ namespace FSLib.Windows.Tests
                 Assert.Equal(banner(1, "Name..."), Banners(() => cue.HideOnFocus = false));
                 Assert.Equal(banner(1, " "), Banners(() => cue.Text = ""));
                 cue.Text = "b";
+                Assert.Throws<InvalidOperationException>(() => provider.SetCue(new TextBox(), cue));
                 Assert.Equal(banner(1, ""), Banners(() => provider.Enabled = false));
             }
         }
@@ -80,7 +81,7 @@ namespace FSLib.Windows.Tests
                 listCue.UseWin32Behavior = true;
                 Assert.False(listCue.UseWin32Behavior);
 
-                Assert.True(Paint(box.Handle) && Paint(list.Handle) && Paint(view.Handle));
+                Assert.True(Paint(view.Handle));
                 box.Text = "abc";
                 list.Items.Add(1);
                 view.Items.Add("1");
@@ -95,6 +96,33 @@ namespace FSLib.Windows.Tests
                 form.Dispose();
                 Assert.False(Paint(boxHandle));
                 Assert.False(CueOwnerDrawMessageFilter.MessageFilter.IsRegistered);
+            }
+        }
+
+        [Fact]
+        public void OwnerDrawCuesArePaintedByTheMessageLoop()
+        {
+            using (Form form = new Form())
+            {
+                Control[] boxes = { new TextBox(), new ListBox { Top = 30 } };
+                form.Controls.AddRange(boxes);
+                CueProvider provider = new CueProvider();
+                foreach (Control box in boxes)
+                    provider.SetCue(box, new CueInfo(false) { Text = "WWW", WaterMarkColor = Color.Blue, Opacity = 100 });
+                Rectangle[] found = null;
+                Timer timer = new Timer { Interval = 1500 };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Stop();
+                    found = boxes.Select(c => Find(c, p => p.B > 200 && p.R < 60)).ToArray();
+                    form.Close();
+                };
+                timer.Start();
+                // Closes a loop that never gets to the timer, so that the test fails and does not hang.
+                using (new System.Threading.Timer(_ => form.BeginInvoke(new Action(form.Close)), null, 15000, -1))
+                    Application.Run(form);
+                Assert.NotNull(found);
+                Assert.DoesNotContain(Rectangle.Empty, found);
             }
         }
 

@@ -1,5 +1,6 @@
 // Wizard and WizardWithBanner driven through real WizardPageBase pages: buttons, page events,
 // banner texts and the navigation panel.
+using System;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -12,16 +13,11 @@ namespace FSLib.Windows.Tests
 {
     public class WizardTests
     {
-        // Re-implements IWizard so that the texts and image the base page fixes at null can be set.
-        internal class Page : WizardPageBase, IWizard
+        internal class Page : WizardPageBase
         {
             public bool CanNext = true, CanPrev = true, CanCancel = true;
             public string Entry;
             public int Finished, Cancelled;
-            public new string HeaderText { get; set; }
-            public new string FooterText { get; set; }
-            public new string StepDescription { get; set; }
-            public new Image HeaderImage { get; set; }
 
             public Page(string name) { StepInfo = new StepInfo { Name = name }; }
             public override bool CheckCanNext() { return CanNext; }
@@ -43,11 +39,13 @@ namespace FSLib.Windows.Tests
             public void CancelChanged() { OnCancelEnabledChagned(); }
         }
 
-        private static T Open<T>(T w, out Page[] p) where T : Wizard
+        // Adds three pages, runs beforeShow, then shows the wizard.
+        private static T Open<T>(T w, out Page[] p, Action<Page[]> beforeShow = null) where T : Wizard
         {
             p = new[] { new Page("A"), new Page("B"), new Page("C") };
             w.AppText = "App";
             foreach (Page page in p) w.AddStep(page);
+            if (beforeShow != null) beforeShow(p);
             w.Show();
             Application.DoEvents();
             return w;
@@ -151,6 +149,18 @@ namespace FSLib.Windows.Tests
         }
 
         [Fact]
+        public void StepSetBeforeShowingIsShownWithItsButtons()
+        {
+            Page[] p;
+            Wizard w = new Wizard();
+            using (Open(w, out p, x => w.CurrentStepIndex = 1))
+            {
+                Assert.True(p[1].Visible);
+                Assert.All(new[] { "btnNext", "btnPrev", "btnCancel" }, b => Assert.True(Btn(w, b).Enabled));
+            }
+        }
+
+        [Fact]
         public void ShowNavigationShowsAndHidesTheLeftPanel()
         {
             Page[] p;
@@ -171,14 +181,9 @@ namespace FSLib.Windows.Tests
             Page[] p;
             Image formImage = new Bitmap(4, 4), pageImage = new Bitmap(4, 4);
             WizardWithBanner w = new WizardWithBanner { HeaderText = "H", StepDescription = "D", HeaderImage = formImage };
-            using (Open(w, out p))
+            using (Open(w, out p, x => { x[0].HeaderText = "HA"; x[0].StepDescription = "DA"; x[0].HeaderImage = pageImage; }))
             {
-                Assert.Equal(new object[] { "H", "D", formImage }, new object[] { w.Banner.Text, w.Banner.BriefText, w.Banner.HeadImage });
-                p[1].HeaderText = "HB";
-                p[1].StepDescription = "DB";
-                p[1].HeaderImage = pageImage;
-                Btn(w, "btnNext").PerformClick();
-                Assert.Equal(new object[] { "HB", "DB", pageImage }, new object[] { w.Banner.Text, w.Banner.BriefText, w.Banner.HeadImage });
+                Assert.Equal(new object[] { "HA", "DA", pageImage }, new object[] { w.Banner.Text, w.Banner.BriefText, w.Banner.HeadImage });
                 Btn(w, "btnNext").PerformClick();
                 Assert.Equal(new object[] { "H", "D", formImage }, new object[] { w.Banner.Text, w.Banner.BriefText, w.Banner.HeadImage });
             }
