@@ -1,8 +1,9 @@
 /*
  * Adds a GradientBanner to the header panel of the base wizard and keeps its title, image and
  * description in step with the page shown. On load, while no page is shown, the banner takes the
- * form-level HeaderText, HeaderImage and StepDescription. After each page change it uses the page's own values, each
- * falling back to the form-level value when the page leaves it empty or null.
+ * form-level HeaderText, HeaderImage and StepDescription. After each page change it uses the
+ * page's own values, each falling back to the form-level value when the page leaves it empty or
+ * null.
  */
 using System;
 using System.ComponentModel;
