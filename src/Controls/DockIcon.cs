@@ -313,6 +313,7 @@ namespace FSLib.Windows.Controls
                     else
                     {
                         _animationsize = 0;
+                        _state = State.Stop;
                     }
                 }
             }

@@ -158,11 +158,11 @@ namespace FSLib.Windows.Dialogs
         [Description("切换是否显示头部横幅"), DisplayName("是否显示头部横幅")]
         public override bool ShowHeader
         {
-            // Only the getter is overridden, and it reports true whatever the header panel's
-            // collapsed state; setting still goes through the base setter.
+            // Only the getter is overridden, and it reports the header panel's real state;
+            // setting still goes through the base setter.
             get
             {
-                return true;
+                return base.ShowHeader;
             }
         }
     }

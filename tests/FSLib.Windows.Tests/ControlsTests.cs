@@ -92,6 +92,11 @@ namespace FSLib.Windows.Tests
                 Assert.Empty(sizes);
                 Assert.Equal(1, clicks);
 
+                icon.HoverImageResize = 4;
+                Animate(icon, "OnClick");
+                Assert.Equal(new[] { 66, 68, 66, 64 }, sizes);
+                Assert.Equal(2, clicks);
+
                 Animate(icon, "OnMouseLeave");
                 Assert.Equal(new Rectangle(100, 100, 48, 48), icon.Bounds);
             }

@@ -186,6 +186,11 @@ namespace FSLib.Windows.Tests
                 Assert.Equal(new object[] { "HA", "DA", pageImage }, new object[] { w.Banner.Text, w.Banner.BriefText, w.Banner.HeadImage });
                 Btn(w, "btnNext").PerformClick();
                 Assert.Equal(new object[] { "H", "D", formImage }, new object[] { w.Banner.Text, w.Banner.BriefText, w.Banner.HeadImage });
+
+                w.ShowHeader = false;
+                Assert.Equal(new[] { false, false }, new[] { w.ShowHeader, w.Banner.Visible });
+                w.ShowHeader = true;
+                Assert.Equal(new[] { true, true }, new[] { w.ShowHeader, w.Banner.Visible });
             }
         }
     }
