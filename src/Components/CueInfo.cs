@@ -204,12 +204,9 @@ namespace FSLib.Windows.Components
                         UseWin32Behavior = false;
                     }
                     _editControl = control;
-                    // A handle that already exists is registered now, since its HandleCreated has
-                    // passed.
-                    if (control.IsHandleCreated && !UseWin32Behavior) CueOwnerDrawMessageFilter.AddHandleToFilter(CueProvider.GetWindowHandle(control), this);
-                    // When the handle does not exist yet this call returns at once, and the hint
-                    // is applied later from Control_HandleCreated.
-                    ApplyCueInfo();
+                    // When the handle does not exist yet, Control_HandleCreated registers the
+                    // control and applies the hint later; an existing handle gets both now.
+                    if (control.IsHandleCreated) Control_HandleCreated(control, EventArgs.Empty);
                 }
                 else
                 {
