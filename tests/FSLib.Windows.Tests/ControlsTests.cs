@@ -153,12 +153,17 @@ namespace FSLib.Windows.Tests
         // Bounding box of the pixels near colour c.
         static Rectangle Box(Bitmap b, Color c)
         {
+            return Box(b, p => Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) <= 60);
+        }
+
+        // Bounding box of the pixels that match; empty when none do.
+        internal static Rectangle Box(Bitmap b, Func<Color, bool> match)
+        {
             int x0 = int.MaxValue, y0 = int.MaxValue, x1 = -1, y1 = -1;
             for (int y = 0; y < b.Height; y++)
                 for (int x = 0; x < b.Width; x++)
                 {
-                    Color p = b.GetPixel(x, y);
-                    if (Math.Abs(p.R - c.R) + Math.Abs(p.G - c.G) + Math.Abs(p.B - c.B) > 60) continue;
+                    if (!match(b.GetPixel(x, y))) continue;
                     x0 = Math.Min(x0, x); y0 = Math.Min(y0, y); x1 = Math.Max(x1, x); y1 = Math.Max(y1, y);
                 }
             return x1 < 0 ? Rectangle.Empty : Rectangle.FromLTRB(x0, y0, x1 + 1, y1 + 1);

@@ -33,9 +33,7 @@ namespace FSLib.Windows.Tests
         {
             Bitmap bmp = new Bitmap(c.Width, c.Height);
             using (Graphics g = Graphics.FromImage(bmp)) g.CopyFromScreen(c.PointToScreen(Point.Empty), Point.Empty, bmp.Size);
-            var hits = (from x in Enumerable.Range(0, bmp.Width) from y in Enumerable.Range(0, bmp.Height) where match(bmp.GetPixel(x, y)) select new Point(x, y)).ToList();
-            if (hits.Count == 0) return Rectangle.Empty;
-            return Rectangle.FromLTRB(hits.Min(p => p.X), hits.Min(p => p.Y), hits.Max(p => p.X) + 1, hits.Max(p => p.Y) + 1);
+            return ControlsTests.Box(bmp, match);
         }
 
         [Fact]
