@@ -60,8 +60,8 @@ namespace FSLib.Windows.Config
 
         public IConfigStorage OpenSubStorage(string name)
         {
-            string path = Path + "/" + name;
-            if (OpenedSubStorages.ContainsKey(path)) return OpenedSubStorages[path];
+            IConfigStorage opened;
+            if (OpenedSubStorages.TryGetValue(Path + "/" + name, out opened)) return opened;
             return new RegistryConfigStorage(this, name);
         }
     }
