@@ -370,8 +370,9 @@ namespace FSLib.Windows.Components
             get { return _waterMarkImage; }
             set
             {
-                // Dropping the prepared image and the block size makes DrawWaterMark call
+                // Dropping the prepared image and the cached sizes makes DrawWaterMark call
                 // CreateDrawImage and measure again before the next paint.
+                _textSize = Size.Empty;
                 _drawingSize = Size.Empty;
                 _drawingImg = null;
                 _waterMarkImage = value;
@@ -389,6 +390,7 @@ namespace FSLib.Windows.Components
             get { return _imageTextSpace; }
             set
             {
+                _textSize = Size.Empty;
                 _drawingSize = Size.Empty;
                 _imageTextSpace = value;
                 OnCueInfoChanged();
@@ -404,6 +406,7 @@ namespace FSLib.Windows.Components
             get { return _waterMarkImageSize; }
             set
             {
+                _textSize = Size.Empty;
                 _drawingSize = Size.Empty;
                 _drawingImg = null;
                 _waterMarkImageSize = value;
@@ -647,6 +650,7 @@ namespace FSLib.Windows.Components
                     DrawImageAction();
                     break;
             }
+            sb.Dispose();
             g.Dispose();
         }
 

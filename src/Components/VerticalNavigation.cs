@@ -277,12 +277,12 @@ namespace FSLib.Windows.Components
         [DisplayName("水平方向内容间距")]
         [DefaultValue(5)]
         public int HorizonSpacing { get; set; }
-        [Description("框间距，默认为3")]
-        [DefaultValue(3)]
+        [Description("框间距，默认为2")]
+        [DefaultValue(2)]
         [DisplayName("框间距")]
         public int BoxSpacing { get; set; }
-        [Description("连接框尺寸，默认为4")]
-        [DefaultValue(4)]
+        [Description("连接框尺寸，默认为5")]
+        [DefaultValue(5)]
         [DisplayName("连接框尺寸")]
         public int LinkBoxSize
         {
@@ -347,8 +347,8 @@ namespace FSLib.Windows.Components
                 }
                 _currentStepIndex = value;
                 // Invalidate makes the attached control repaint, which redraws through the hooked
-                // Paint handler.
-                _attachedControl.Invalidate();
+                // Paint handler; with no control attached there is nothing to repaint.
+                if (_attachedControl != null) _attachedControl.Invalidate();
             }
         }
         /// <summary>
@@ -384,9 +384,9 @@ namespace FSLib.Windows.Components
                     throw new ArgumentException("未能在步骤列表中找到指定的步骤");
                 }
                 // Writes the field directly because FindIndex only returns indices inside the
-                // list, then repaints.
+                // list, then repaints any attached control.
                 _currentStepIndex = index;
-                _attachedControl.Invalidate();
+                if (_attachedControl != null) _attachedControl.Invalidate();
             }
         }
         #endregion
@@ -419,8 +419,8 @@ namespace FSLib.Windows.Components
                 BoxSize += 1;
             }
             // Same parity rule for the link boxes, so they centre under the box: BoxSize 8 with
-            // LinkBoxSize 5 gives LinkBoxSize 4.
-            if ((BoxSize - LinkBoxSize) % 2 == 1)
+            // LinkBoxSize 5 gives LinkBoxSize 4. A zero size draws no link box and stays zero.
+            if (LinkBoxSize > 0 && (BoxSize - LinkBoxSize) % 2 == 1)
             {
                 LinkBoxSize -= 1;
             }

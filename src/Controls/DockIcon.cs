@@ -20,7 +20,7 @@ namespace FSLib.Windows.Controls
     /// 停靠图标
     /// </summary>    
     [ToolboxBitmap(typeof(DockIcon))]        
-    [DefaultEvent("SelectedPathChanged")]
+    [DefaultEvent("IconClick")]
     [DesignerCategory("自定义控件库")]
     [ToolboxItem(true)]
     public partial class DockIcon : Control
@@ -28,12 +28,14 @@ namespace FSLib.Windows.Controls
         private System.ComponentModel.IContainer components;
 
         /// <summary>
-        /// Only objects in the components container are disposed here, before the base control.
+        /// The animation timer and the objects in the components container are disposed here,
+        /// before the base control.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
             {
+                _timer.Dispose();
                 components.Dispose();
             }
             base.Dispose(disposing);

@@ -153,6 +153,7 @@ namespace FSLib.Windows.Controls
             LinearGradientBrush brush = new LinearGradientBrush(winRect, _startColor, _endColor, _drawType);
 
             g.FillRectangle(brush, winRect);
+            brush.Dispose();
 
             SolidBrush textbrush = new SolidBrush(_textColor);
             // The title is measured with the same font choice used to draw it, so the computed
@@ -205,6 +206,7 @@ namespace FSLib.Windows.Controls
                 textX,
                 textY
             );
+            textbrush.Dispose();
 
             if (hasBrief)
             {
@@ -218,6 +220,7 @@ namespace FSLib.Windows.Controls
                     textX + this.BriefTextIndent,
                     textY + textsize.Height + this.BriefLineSpace
                 );
+                brieftextbrush.Dispose();
             }
 
             // The picture is drawn after the text, so where the two overlap the picture covers the
@@ -262,7 +265,10 @@ namespace FSLib.Windows.Controls
             // Drawn last, so the strip paints over the gradient, the text and the picture.
             if (ShowBottomBorder && BottomBorderHeight > 0)
             {
-                g.FillRectangle(new SolidBrush(BottomBorderColor), new Rectangle(0, Height - BottomBorderHeight, Width, BottomBorderHeight));
+                using (SolidBrush borderbrush = new SolidBrush(BottomBorderColor))
+                {
+                    g.FillRectangle(borderbrush, new Rectangle(0, Height - BottomBorderHeight, Width, BottomBorderHeight));
+                }
             }
         }
         #endregion
@@ -429,7 +435,7 @@ namespace FSLib.Windows.Controls
         /// <summary>
         /// 获得或设置标签文本的对齐方式
         /// </summary>
-        [Category("横幅外观"), DefaultValue(TextAlignType.MiddleCenter), Description("标签文本的对齐方式"), DisplayName("标签文本的对齐方式")]
+        [Category("横幅外观"), DefaultValue(TextAlignType.MiddleLeft), Description("标签文本的对齐方式"), DisplayName("标签文本的对齐方式")]
         public TextAlignType TextAlign
         {
             get { return _textAlignType; }

@@ -171,7 +171,7 @@ namespace FSLib.Windows.Controls
 
         /// <summary>
         /// Passes the first selected item to EditorFunc and puts the returned object at the same
-        /// index. If the result is null or not assignable to EditorType, the original item is
+        /// index. If the result is null or not assignable to a set EditorType, the original item is
         /// removed instead.
         /// </summary>
         private void btnEdit_Click(object sender, EventArgs e)
@@ -180,7 +180,7 @@ namespace FSLib.Windows.Controls
             var old_obj = lst.SelectedItem;
 
             var new_obj = EditorFunc(old_obj);
-            if (new_obj == null || !EditorType.IsAssignableFrom(new_obj.GetType()))
+            if (new_obj == null || (EditorType != null && !EditorType.IsAssignableFrom(new_obj.GetType())))
             {
                 lst.Items.Remove(old_obj); return;
             }//不符合条件,从当前数据列表中移除
@@ -188,14 +188,14 @@ namespace FSLib.Windows.Controls
         }
 
         /// <summary>
-        /// EditorFunc(null) asks the callback for a new object. A result that is null or of the
-        /// wrong type is dropped; otherwise it is appended and becomes the only selection.
+        /// EditorFunc(null) asks the callback for a new object. A result that is null or not of a
+        /// set EditorType is dropped; otherwise it is appended and becomes the only selection.
         /// </summary>
         private void btnAdd_Click(object sender, EventArgs e)
         {
             var o = EditorFunc(null);
 
-            if (o != null && EditorType.IsAssignableFrom(o.GetType()))
+            if (o != null && (EditorType == null || EditorType.IsAssignableFrom(o.GetType())))
             {
                 lst.Items.Add(o);
                 lst.SelectedIndices.Clear();
@@ -237,23 +237,32 @@ namespace FSLib.Windows.Controls
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            // Selected items are copied to an array first, because removing from lst.Items changes
-            // SelectedItems.
-            var items = lst.SelectedItems.Cast<object>().ToArray();
-            items.ForEach(s => lst.Items.Remove(s));
+            // Selected indices are copied to an array first, because removing from lst.Items
+            // changes SelectedIndices; removing from the highest index down removes the selected
+            // entries even where equal items come before them.
+            var items = lst.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToArray();
+            items.ForEach(i => lst.Items.RemoveAt(i));
         }
 
         /// <summary>
         /// Converts the typed text with the TypeConverter of EditorType and appends the result if
         /// it fits EditorType. The new item then becomes the only selection, and the box is cleared
-        /// for the next entry.
+        /// for the next entry. Text that the converter rejects is left in the box and adds nothing.
         /// </summary>
         void btnEnter_Click(object sender, EventArgs e)
         {
             string s = txtValue.Text;
             if (string.IsNullOrEmpty(s)) return;
 
-            var o = System.ComponentModel.TypeDescriptor.GetConverter(EditorType).ConvertFrom(s);
+            object o;
+            try
+            {
+                o = System.ComponentModel.TypeDescriptor.GetConverter(EditorType).ConvertFrom(s);
+            }
+            catch (Exception)
+            {
+                return;
+            }
             if (this.EditorType.IsAssignableFrom(o.GetType()))
             {
                 lst.Items.Add(o);

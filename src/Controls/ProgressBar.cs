@@ -136,9 +136,13 @@ namespace FSLib.Windows.Controls
             {
                 case WM_PAINT:
                     {
-                        // The state is sent again on every paint, before the base class handles
-                        // the message.
-                        SetState(ps_);
+                        // The stored state alone is sent again on every paint, before the base
+                        // class handles the message; SetState's reset to normal would change the
+                        // bar and ask for another paint each time.
+                        User32.SendMessage(Handle,
+                                           PBM_SETSTATE,
+                                           ps_ == States.Error ? PBST_ERROR : ps_ == States.Paused ? PBST_PAUSED : PBST_NORMAL,
+                                           0);
                         break;
                     }
             }

@@ -457,9 +457,13 @@ namespace FSLib.Windows.Dialogs
                     this.Text = AppText;
                 }
                 // The index and the left navigation are updated before the event, so handlers read
-                // the new CurrentStepIndex.
+                // the new CurrentStepIndex. The navigation lists only pages with StepInfo, so it is
+                // moved to the page's own entry, and stays put for a page without one.
                 _currentStepIndex = value;
-                leftNav.Nav.CurrentStepIndex = value;
+                if (current.StepInfo != null)
+                {
+                    leftNav.Nav.CurrentStep = current.StepInfo;
+                }
                 OnWizardPageIndexChanged();
             }
         }

@@ -6,12 +6,14 @@
  * then each parameter with its values, then the switches. The options PreferUseSlashForParameter,
  * PreferUseSingleLineForSwitch and ComineSingleValueParameterToName change only the prefix
  * characters and the layout of parameters. For example, path C:\a.exe, action run, parameter url
- * with x and y, and switch v give "C:\a.exe" "run" "/url" "x" "y" "-v".
+ * with x and y, and switch v give "C:\a.exe" "run" "/url" "x" "y" "-v". Quotes inside actions and
+ * values, and backslashes before them or before the closing quote, are escaped.
  */
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace FSLib.Windows.Sys
 {
@@ -251,7 +253,7 @@ namespace FSLib.Windows.Sys
                 sb.Append(" ");
                 sb.Append(
                     _actions.Select(
-                        s =>"\""+s+"\""
+                        s =>"\""+EscapeQuoted(s)+"\""
                         ).Join(" ")
                     );
             }
@@ -278,7 +280,7 @@ namespace FSLib.Windows.Sys
                     if (values.Count == 1 && ComineSingleValueParameterToName)
                     {
                         sb.Append(":");
-                        sb.Append(values[0]);
+                        sb.Append(EscapeQuoted(values[0]));
                         sb.Append("\"");
                     }
                     else
@@ -287,7 +289,7 @@ namespace FSLib.Windows.Sys
                         // passed to Join with a space.
                         sb.Append("\" ");
                         sb.Append(
-                            values.Select(s => "\"" + s + "\"").Join(" ")
+                            values.Select(s => "\"" + EscapeQuoted(s) + "\"").Join(" ")
                             );
                     }
                 }
@@ -306,6 +308,17 @@ namespace FSLib.Windows.Sys
                     ).Join(" "));
             }
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// Escapes a piece that goes between double quotes, so that it reads back as it was:
+        /// each inner quote gets a backslash, and the backslashes before an inner quote or at the
+        /// end, where the closing quote follows, are doubled. C:\dir\ becomes C:\dir\\.
+        /// </summary>
+        private static string EscapeQuoted(string value)
+        {
+            value = Regex.Replace(value, @"(\\*)""", @"$1$1\""");
+            return Regex.Replace(value, @"(\\+)$", "$1$1");
         }
 
         public override string ToString()

@@ -2,8 +2,8 @@
  * Wraps shell and user icon calls and builds managed icons from icons stored in a file. GetIcons
  * counts the icons, extracts all large and small handles in one call, then clones each into a
  * managed Icon and destroys the native handle, so the returned pairs own their own copies. GetIcon
- * parses a path with an optional comma index and goes through GetIconByIndex, which wraps one
- * extracted handle. Handles cross the native boundary as int.
+ * parses a path with an optional comma index and goes through GetIconByIndex, which clones one
+ * extracted handle the same way. Handles cross the native boundary as IntPtr.
  */
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ namespace FSLib.Windows.Utils {
         /// nIcons specifies how many Icons should be returned...
         /// </remarks>
         [DllImport("Shell32.dll", EntryPoint = "ExtractIconExA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int ExtractIconEx(string lpszFile, int nIconIndex, ref int phiconLarge, ref int phiconSmall, long nIcons);
+        public static extern int ExtractIconEx(string lpszFile, int nIconIndex, ref IntPtr phiconLarge, ref IntPtr phiconSmall, int nIcons);
 
         /// <summary>
         /// 退出时释放图标
@@ -46,7 +46,7 @@ namespace FSLib.Windows.Utils {
         /// memory consumption (with each Icon nearly 2-4KBytes in memory if you don't use them...yep that's a lot! )
         /// </remarks>
         [DllImport("User32.DLL", EntryPoint = "DestroyIcon", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int DestroyIcon(int hIcon);
+        public static extern int DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// 取系统库存对象
@@ -81,7 +81,7 @@ namespace FSLib.Windows.Utils {
         /// <param name="nIconIndex"></param>
         /// <returns></returns>
         [DllImport("Shell32.dll", EntryPoint = "ExtractIconA", ExactSpelling = true, CharSet = CharSet.Ansi, SetLastError = true)]
-        public static extern int ExtractIcon(int hInst, string lpszExeFileName, int nIconIndex);
+        public static extern IntPtr ExtractIcon(IntPtr hInst, string lpszExeFileName, int nIconIndex);
 
 
         /// <summary>
@@ -91,7 +91,7 @@ namespace FSLib.Windows.Utils {
         /// <returns></returns>
         public static int GetIconCountFromFile(string filename) {
             try {
-                int large = 0, small = 0;
+                IntPtr large = IntPtr.Zero, small = IntPtr.Zero;
                 // An index of -1 asks for the file's icon count rather than the icons themselves.
                 return ExtractIconEx(filename, -1, ref large, ref small, 0);
             } catch (System.Exception) {
@@ -109,17 +109,18 @@ namespace FSLib.Windows.Utils {
         /// <param name="Index"></param>
         /// <returns></returns>
         public static Icon GetIconByIndex(IntPtr parentHandler, string filename, int Index) {
-            int RetVal;
+            IntPtr RetVal;
 
-            RetVal = ExtractIcon((int)parentHandler, filename, Index);
+            RetVal = ExtractIcon(parentHandler, filename, Index);
 
-            // Zero means no icon was extracted for that file and index.
-            if (RetVal == 0) {
+            // Zero means no icon was extracted for that file and index, and 1 that the file is not
+            // an executable, DLL or icon file.
+            if (RetVal == IntPtr.Zero || RetVal == new IntPtr(1)) {
                 return null;
             } else {
-                // The Icon wraps the extracted handle directly, without the clone-and-destroy step
-                // that GetIcons uses.
-                Icon ico = Icon.FromHandle(new IntPtr(RetVal));
+                // Cloned and then destroyed as in GetIcons, so the returned Icon owns its handle.
+                Icon ico = (Icon)Icon.FromHandle(RetVal).Clone();
+                DestroyIcon(RetVal);
                 return ico;
             }
 
@@ -136,13 +137,13 @@ namespace FSLib.Windows.Utils {
             if (string.IsNullOrEmpty(icon)) return null;
             // A trailing ",number" counts as an index only when the last comma comes after the
             // last dot and the rest parses. For example, "C:\app.exe",-2 gives the path C:\app.exe
-            // and index 2 once the sign is dropped and the quotes trimmed.
+            // and index -2, which asks for the icon whose resource identifier is 2, once the
+            // quotes are trimmed.
             if (icon.LastIndexOf(".") < icon.LastIndexOf(",")
                 && Int32.TryParse(icon.Substring(icon.LastIndexOf(",") + 1), out n)) {
                 icon = icon.Substring(0, icon.LastIndexOf(","));
             }
             // Without a parsable index, n stays 0, which selects the file's first icon.
-            n = Math.Abs(n);
             // Surrounding quotes are removed only after the index is cut off, so a quoted path
             // followed by an index still resolves.
             Icon ico = GetIconByIndex(_ip, icon.Trim('"'), n);
@@ -162,8 +163,8 @@ namespace FSLib.Windows.Utils {
             int n = GetIconCountFromFile(filename);//取得图标个数
             // Sized to the count so that the native call can write n handles into each array,
             // starting at the element passed by ref.
-            int[] largeIconHandles = new int[n];
-            int[] smallIconHandles = new int[n];
+            IntPtr[] largeIconHandles = new IntPtr[n];
+            IntPtr[] smallIconHandles = new IntPtr[n];
             try {
                 // Passing element 0 by ref hands over the address of the array's start, and the
                 // return value replaces n with the number actually extracted. When the count was
@@ -178,12 +179,12 @@ namespace FSLib.Windows.Utils {
             if (n <= largeIconHandles.Length) {
                 for (int i = 0; i <= n - 1; i++) {
 				    IconPair icon=new IconPair();
-                    Icon ico = System.Drawing.Icon.FromHandle(new IntPtr(largeIconHandles[i]));
+                    Icon ico = System.Drawing.Icon.FromHandle(largeIconHandles[i]);
                     // Cloning gives a managed Icon with its own handle, so the native handle can
                     // be destroyed at once while the pair stays usable.
                     icon.LargeIcon =(Icon) ico.Clone();
                     DestroyIcon(largeIconHandles[i]);//clone后释放
-                    ico = System.Drawing.Icon.FromHandle(new IntPtr(smallIconHandles[i]));
+                    ico = System.Drawing.Icon.FromHandle(smallIconHandles[i]);
                     icon.SmallIcon = (Icon)ico.Clone();
                     DestroyIcon(smallIconHandles[i]); //清除图标资源（大图与小图）    
                     icons.Add(icon);

@@ -177,7 +177,7 @@ intptr_t DispatchMessage(MSG *msg)
 	return *(intptr_t *)object_unbox(result);
 }
 
-int DestroyIcon(int hIcon)
+int DestroyIcon(void *hIcon)
 {
 	return 1;
 }
@@ -192,16 +192,16 @@ static void log_icon_call(const char *name, const char *file, int index)
 	}
 }
 
-int ExtractIconExA(const char *file, int index, int *large, int *small, long nIcons)
+int ExtractIconExA(const char *file, int index, void **large, void **small, unsigned nIcons)
 {
 	log_icon_call("ExtractIconExA", file, index);
 	return 0;
 }
 
-int ExtractIconA(int hInst, const char *file, int index)
+void *ExtractIconA(void *hInst, const char *file, int index)
 {
 	log_icon_call("ExtractIconA", file, index);
-	return 0;
+	return NULL;
 }
 
 /* ---- dwmapi: answers as with desktop composition turned off ---- */

@@ -13,9 +13,12 @@ namespace FSLib.Windows.Tests
             builder.AddAction("run");
             builder.AddParameter("url", "x");
             builder.AddParameter("url", "y");
+            // A closing backslash and inner quotes are escaped, so each value reads back whole.
+            builder.AddParameter("dir", @"C:\d\");
+            builder.AddParameter("dir", "a \"b\"");
             builder.AddSwitch("v");
 
-            Assert.Equal("\"C:\\a.exe\" \"run\" \"/url\" \"x\" \"y\" \"-v\"", builder.Build());
+            Assert.Equal(@"""C:\a.exe"" ""run"" ""/url"" ""x"" ""y"" ""/dir"" ""C:\d\\"" ""a \""b\"""" ""-v""", builder.Build());
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace FSLib.Windows.Tests
                     bar.ProgressState = ProgressBar.States.Normal;
                 })));
                 bar.ProgressState = ProgressBar.States.Paused;
-                Assert.Equal("13", states(StubLog.Capture(() => { bar.Invalidate(); bar.Update(); })));
+                Assert.Equal("3", states(StubLog.Capture(() => { bar.Invalidate(); bar.Update(); })));
             }
         }
 
@@ -205,6 +205,10 @@ namespace FSLib.Windows.Tests
                 Assert.InRange(brief.Bottom, 45, 55);
                 Assert.Equal(new Rectangle(5, 20, 20, 20), Box(bmp, Color.Yellow));
                 Assert.Equal(new Rectangle(0, 58, 400, 2), Box(bmp, Color.Black));
+
+                // The designer saves any alignment but the constructor's MiddleLeft.
+                b.TextAlign = GradientBanner.TextAlignType.MiddleCenter;
+                Assert.True(TypeDescriptor.GetProperties(b)["TextAlign"].ShouldSerializeValue(b));
             }
         }
 

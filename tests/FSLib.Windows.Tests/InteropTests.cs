@@ -20,7 +20,7 @@ namespace FSLib.Windows.Tests
         {
             Icon icon = SystemIcons.Application;
             string[] log = StubLog.Capture(() => icon = FileIcon.GetIcon(IntPtr.Zero, "\"/tmp/x.exe\",-2"));
-            Assert.Equal(new[] { "ExtractIconA file=\"/tmp/x.exe\" index=2" }, log);
+            Assert.Equal(new[] { "ExtractIconA file=\"/tmp/x.exe\" index=-2" }, log);
             Assert.Null(icon);
             Assert.Empty(FileIcon.GetIcons("/tmp/x.exe"));
             Assert.Equal(0, FileIcon.GetIconCountFromFile("/tmp/x.exe"));

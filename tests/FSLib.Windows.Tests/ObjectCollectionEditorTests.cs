@@ -37,10 +37,16 @@ namespace FSLib.Windows.Tests
                 Assert.Equal(typeof(int), editor.EditorType);
                 Assert.True(text.Visible);
 
+                Action enter = () => typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new KeyEventArgs(Keys.Return) });
                 text.Text = "42";
-                typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(text, new object[] { new KeyEventArgs(Keys.Return) });
+                enter();
                 Assert.Equal(new object[] { 1, 2, 42 }, editor.Items);
                 Assert.Equal("", text.Text);
+                // Text the converter rejects adds nothing and stays in the box.
+                text.Text = "x";
+                enter();
+                Assert.Equal(new object[] { 1, 2, 42 }, editor.Items);
+                Assert.Equal("x", text.Text);
 
                 editor.Items = new object[] { 1, "a" };
                 Assert.Null(editor.EditorType);
@@ -77,6 +83,12 @@ namespace FSLib.Windows.Tests
                 edit.PerformClick();
                 Assert.Equal(new object[] { 1, 7 }, editor.Items);
                 Assert.Equal(new object[] { null, null, 2, 20 }, asked);
+
+                // Mixed items leave EditorType null, and any edited object is taken.
+                editor.Items = new object[] { 1, "a" };
+                list.SelectedIndex = 1;
+                edit.PerformClick();
+                Assert.Equal(new object[] { 1, "x" }, editor.Items);
             }
         }
 

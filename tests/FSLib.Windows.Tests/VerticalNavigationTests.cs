@@ -21,12 +21,16 @@ namespace FSLib.Windows.Tests
             Assert.Equal(0, nav.CurrentStepIndex);
             Assert.Null(nav.CurrentStep);
             nav.CurrentStep = new StepInfo();
+            StepInfo a = new StepInfo { Name = "a" }, b = new StepInfo { Name = "b" };
+            nav.Steps.Add(a);
+            nav.Steps.Add(b);
+            // With no control attached there is nothing to repaint.
+            nav.CurrentStepIndex = 1;
+            nav.CurrentStep = a;
+            Assert.Equal(0, nav.CurrentStepIndex);
             using (Panel panel = new Panel())
             {
-                StepInfo a = new StepInfo { Name = "a" }, b = new StepInfo { Name = "b" };
                 nav.AttachedControl = panel;
-                nav.Steps.Add(a);
-                nav.Steps.Add(b);
                 Assert.Throws<ArgumentOutOfRangeException>(() => nav.CurrentStepIndex = -1);
                 Assert.Throws<ArgumentOutOfRangeException>(() => nav.CurrentStepIndex = 2);
                 nav.CurrentStepIndex = 1;
@@ -75,6 +79,12 @@ namespace FSLib.Windows.Tests
                     Assert.Contains(text[row].ToArgb(), Enumerable.Range(top, pitch).SelectMany(
                         y => Enumerable.Range(40, 150).Select(x => bmp.GetPixel(x, y).ToArgb())));
                 }
+
+                // A zero link box size stays zero beside an odd box size.
+                nav.LinkBoxSize = 0;
+                nav.BoxSize = 101;
+                panel.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 200));
+                Assert.Equal(0, nav.LinkBoxSize);
             }
         }
 
