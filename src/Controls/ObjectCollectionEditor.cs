@@ -240,8 +240,8 @@ namespace FSLib.Windows.Controls
             // Selected indices are copied to an array first, because removing from lst.Items
             // changes SelectedIndices; removing from the highest index down removes the selected
             // entries even where equal items come before them.
-            var items = lst.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToArray();
-            items.ForEach(i => lst.Items.RemoveAt(i));
+            var indices = lst.SelectedIndices.Cast<int>().OrderByDescending(i => i).ToArray();
+            indices.ForEach(i => lst.Items.RemoveAt(i));
         }
 
         /// <summary>
