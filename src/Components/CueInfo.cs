@@ -165,7 +165,7 @@ namespace FSLib.Windows.Components
                 // Assigning the object that is already attached does nothing, and assigning a
                 // different one while attached throws, so switching controls takes a null
                 // assignment first.
-                if (control != null && (object)control == (object)_control) return;
+                if (control != null && control == _control) return;
                 if (control != null && _control != null) throw new InvalidOperationException();
                 // Unhooks the previous control with the same handlers and conditions used when it
                 // was attached, including the LostFocus hook that exists only when
@@ -182,7 +182,7 @@ namespace FSLib.Windows.Components
                         textBox.MultilineChanged -= new EventHandler(Control_MultilineChanged);
                         if (OS.OSMajorVersion < 6) textBox.LostFocus -= new EventHandler(Control_LostFocus);
                     }
-                    CueOwnerDrawMessageFilter.RemoveHandleToFilter(CueProvider.GetWindowHandle(prevControl));
+                    CueOwnerDrawMessageFilter.RemoveHandleFromFilter(CueProvider.GetWindowHandle(prevControl));
                 }
                 _control = value;
                 if (control != null)
@@ -247,7 +247,7 @@ namespace FSLib.Windows.Components
         /// </summary>
         void Control_HandleDestroyed(object sender, EventArgs e)
         {
-            CueOwnerDrawMessageFilter.RemoveHandleToFilter(CueProvider.GetWindowHandle(_editControl));
+            CueOwnerDrawMessageFilter.RemoveHandleFromFilter(CueProvider.GetWindowHandle(_editControl));
         }
 
         /// <summary>
@@ -278,7 +278,7 @@ namespace FSLib.Windows.Components
             {
                 if (_editControl != null && (_editControl is ListBox || _editControl is CheckedListBox || _editControl is ListView))
                 {
-                    if (value) value = false;
+                    value = false;
                 }
                 this.ClearCueInfo();
                 _useWin32Behavior = value;
@@ -286,7 +286,7 @@ namespace FSLib.Windows.Components
                 {
                     if (_useWin32Behavior)
                     {
-                        CueOwnerDrawMessageFilter.RemoveHandleToFilter(CueProvider.GetWindowHandle(_editControl));
+                        CueOwnerDrawMessageFilter.RemoveHandleFromFilter(CueProvider.GetWindowHandle(_editControl));
                     }
                     else
                     {
@@ -469,8 +469,8 @@ namespace FSLib.Windows.Components
         /// Native mode, default font, GrayText colour, MiddleLeft alignment, no padding, no image,
         /// 5 pixels of spacing, image before text and opacity 80.
         /// </summary>
-        public CueInfo(bool hideOnFoucs, string text)
-            : this(hideOnFoucs, text, true, null, SystemColors.GrayText, ContentAlignment.MiddleLeft, Padding.Empty, null, 5, Size.Empty, TextImageRelation.ImageBeforeText, 80)
+        public CueInfo(bool hideOnFocus, string text)
+            : this(hideOnFocus, text, true, null, SystemColors.GrayText, ContentAlignment.MiddleLeft, Padding.Empty, null, 5, Size.Empty, TextImageRelation.ImageBeforeText, 80)
         {
         }
 
@@ -576,10 +576,10 @@ namespace FSLib.Windows.Components
             if (handle == IntPtr.Zero) return;
             // While the provider reports itself disabled an empty string is sent, which withdraws
             // the hint without detaching anything.
-            string tmpVar = this.Provider.EnabledInternal ? _text : string.Empty;
+            string cueText = this.Provider.EnabledInternal ? _text : string.Empty;
             // The appended terminator ends the UTF-16 string and keeps the array non-empty, so
             // &strBytes[0] is valid even for empty text.
-            byte[] strBytes = Encoding.Unicode.GetBytes(tmpVar + "\0");
+            byte[] strBytes = Encoding.Unicode.GetBytes(cueText + "\0");
             unsafe
             {
                 fixed (byte* p = &strBytes[0])
@@ -680,10 +680,10 @@ namespace FSLib.Windows.Components
             // image, spacing 5 and 80x14 text give 101x16.
             if (_waterMarkImage == null)
             {
-                _drawingSize = new SizeF((float)_textSize.Width, (float)_textSize.Height);
+                _drawingSize = new SizeF(_textSize.Width, _textSize.Height);
                 return;
             }
-            _drawingSize = new SizeF((float)(_drawingImg.Width + _imageTextSpace + _textSize.Width), (float)Math.Max(_drawingImg.Height, _textSize.Height));
+            _drawingSize = new SizeF(_drawingImg.Width + _imageTextSpace + _textSize.Width, Math.Max(_drawingImg.Height, _textSize.Height));
         }
 
         /// <summary>
@@ -791,14 +791,14 @@ namespace FSLib.Windows.Components
 
         public PropertyDescriptorCollection GetProperties(Attribute[] attributes)
         {
-            // Both GetProperties overloads pass through FilterProperites, so designers and grids
+            // Both GetProperties overloads pass through FilterProperties, so designers and grids
             // see only the properties that matter in the current mode.
-            return FilterProperites(TypeDescriptor.GetProperties(this, attributes, true));
+            return FilterProperties(TypeDescriptor.GetProperties(this, attributes, true));
         }
 
         public PropertyDescriptorCollection GetProperties()
         {
-            return FilterProperites(TypeDescriptor.GetProperties(this, true));
+            return FilterProperties(TypeDescriptor.GetProperties(this, true));
         }
 
         public object GetPropertyOwner(PropertyDescriptor pd)
@@ -810,14 +810,14 @@ namespace FSLib.Windows.Components
         /// In native mode only Text, HideOnFocus and UseWin32Behavior are kept, the only settings
         /// the message path reads; owner-draw mode returns the full collection unchanged.
         /// </summary>
-        private PropertyDescriptorCollection FilterProperites(PropertyDescriptorCollection coll)
+        private PropertyDescriptorCollection FilterProperties(PropertyDescriptorCollection coll)
         {
             if (UseWin32Behavior)
             {
                 var wantedProps = new String[] { "Text", "HideOnFocus", "UseWin32Behavior" };
 
                 var filtered = new List<PropertyDescriptor>();
-                foreach (var item in coll as System.Collections.IEnumerable)
+                foreach (var item in coll)
                 {
                     var prop = item as PropertyDescriptor;
                     if (wantedProps.Contains(prop.Name)) filtered.Add(prop);

@@ -28,7 +28,6 @@ namespace FSLib.Windows.Components
 
         private CueOwnerDrawMessageFilter()
         {
-            ;
         }
 
         /// <summary>
@@ -72,7 +71,7 @@ namespace FSLib.Windows.Components
         /// <summary>
         /// Zero or unknown handles are ignored; removing the last entry unregisters the filter.
         /// </summary>
-        public static void RemoveHandleToFilter(IntPtr handle)
+        public static void RemoveHandleFromFilter(IntPtr handle)
         {
             if (handle == IntPtr.Zero)
             {
