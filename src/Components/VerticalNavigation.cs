@@ -376,9 +376,9 @@ namespace FSLib.Windows.Components
                 {
                     return;
                 }
-                // Matches by reference through the object casts, so an equal but different
-                // StepInfo instance is not found and throws below.
-                int index = Steps.FindIndex(s => (object)s == (object)value);
+                // Matches by reference, so an equal but different StepInfo instance is not found
+                // and throws below.
+                int index = Steps.FindIndex(s => s == value);
                 if (index == -1)
                 {
                     throw new ArgumentException("未能在步骤列表中找到指定的步骤");
@@ -493,7 +493,7 @@ namespace FSLib.Windows.Components
             }
             // Text is drawn from the row top without centring, since lineHeight itself came from
             // measuring text.
-            g.DrawString(step.Name, isCurrent ? CurrentTextFont : TextFont, textBrush, x * 1.0f, (y * 1.0f));
+            g.DrawString(step.Name, isCurrent ? CurrentTextFont : TextFont, textBrush, x, y);
 
         }
         /// <summary>
