@@ -174,7 +174,7 @@ namespace FSLib.Windows.Controls
         /// <summary>
         /// 已经完成一次动画效果
         /// </summary>
-        private bool _animationed;
+        private bool _animated;
         /// <summary>
         /// Set by a click and cleared when the animation reaches Stop, so IconClick fires once per
         /// completed click animation and not after plain hover animations.
@@ -227,7 +227,7 @@ namespace FSLib.Windows.Controls
             }
             // Clearing this flag makes the first arrival at the pulse target turn the animation
             // back toward AlterSize, instead of ending the pulse.
-            _animationed = false;
+            _animated = false;
             _timer.Enabled = true;
         }
 
@@ -285,7 +285,7 @@ namespace FSLib.Windows.Controls
             {
                 // Invoke blocks the timer thread until the UI thread has applied this step, so
                 // ticks do not pile up resizes.
-                Invoke(new _voiddelgate(MinusSize));
+                Invoke(new MethodInvoker(MinusSize));
                 return;
             }
             int size = this.Size.Height;
@@ -306,9 +306,9 @@ namespace FSLib.Windows.Controls
                     // Clamping keeps the size from passing the target when the distance is not a
                     // multiple of the step.
                     size = _animationsize;
-                    if (!_animationed)
+                    if (!_animated)
                     {
-                        _animationed = true;
+                        _animated = true;
                         _animationsize = AlterSize;
                         _state = State.SizeAdd;
                     }
@@ -333,7 +333,7 @@ namespace FSLib.Windows.Controls
                 }
             }
             this.Size = new Size(size, size);
-            setWindowPosition();
+            SetWindowPosition();
             Invalidate();
         }
 
@@ -341,7 +341,7 @@ namespace FSLib.Windows.Controls
         {
             if (InvokeRequired)
             {
-                Invoke(new _voiddelgate(EnlargeSize));
+                Invoke(new MethodInvoker(EnlargeSize));
                 return;
             }
             int size = this.Size.Height;
@@ -357,9 +357,9 @@ namespace FSLib.Windows.Controls
                 if (size >= _animationsize)
                 {
                     size = _animationsize;
-                    if (!_animationed)
+                    if (!_animated)
                     {
-                        _animationed = true;
+                        _animated = true;
                         _animationsize = AlterSize;
                         _state = State.SizeMinus;
                     }
@@ -384,34 +384,34 @@ namespace FSLib.Windows.Controls
                 }
             }
             this.Size = new Size(size, size);
-            setWindowPosition();
+            SetWindowPosition();
             Invalidate();
         }
 
-        private void setWindowPosition()
+        private void SetWindowPosition()
         {
             int size = this.Height;
             int position_left = _orgLocation.X;
             int position_top = _orgLocation.Y;
             // The offset is the growth over the start size, for example 64 - 48 = 16.
-            int incre = size - InitlizeSize;
+            int growth = size - InitlizeSize;
             // With a Right anchor the control moves left by the growth, so its right edge stays
             // put; Bottom does the same for the bottom edge.
             if ((ImageAnchor & AnchorStyles.Right) == AnchorStyles.Right)
             {
-                position_left -= incre;
+                position_left -= growth;
             }
             if ((ImageAnchor & AnchorStyles.Bottom) == AnchorStyles.Bottom)
             {
-                position_top -= incre;
+                position_top -= growth;
             }
             // With no anchor the control moves by half the growth on each axis (8 and 8 for 16),
             // which keeps its centre roughly in place; Left or Top alone leaves the top-left
             // corner fixed.
             if (ImageAnchor == AnchorStyles.None)
             {
-                position_left -= incre / 2;
-                position_top -= incre / 2;
+                position_left -= growth / 2;
+                position_top -= growth / 2;
             }
             this.Location = new Point(position_left, position_top);
         }
@@ -432,6 +432,5 @@ namespace FSLib.Windows.Controls
             SizeAdd,
             SizeMinus
         }
-        private delegate void _voiddelgate();
     }
 }
