@@ -472,12 +472,12 @@ namespace FSLib.Windows.Controls
             // Candidate family names are tried in order; the FontFamily constructor throws when a
             // family is not installed, and the catch lets the loop go on to the next name.
             FontFamily fam = null;
-            string[] strs = new string[] { "微软雅黑", "Microsoft YaHei" };
-            for (int i = 0; i < strs.Length; i++)
+            string[] familyNames = new string[] { "微软雅黑", "Microsoft YaHei" };
+            for (int i = 0; i < familyNames.Length; i++)
             {
                 try
                 {
-                    fam = new FontFamily(strs[i]);
+                    fam = new FontFamily(familyNames[i]);
                 }
                 catch (Exception)
                 {
@@ -492,8 +492,7 @@ namespace FSLib.Windows.Controls
             // style is available, it falls back to SystemFonts.CaptionFont.
             if (fam != null)
             {
-                bool v = fam.IsStyleAvailable(FontStyle.Bold);
-                if (v)
+                if (fam.IsStyleAvailable(FontStyle.Bold))
                 {
                     return new Font(fam.Name, 14, FontStyle.Bold);
                 }
@@ -544,14 +543,14 @@ namespace FSLib.Windows.Controls
         /// <summary>
         /// 初始化一个渐变色横幅
         /// </summary>
-        /// <param name="StColor">渐变的起始颜色</param>
-        /// <param name="EnColor">渐变的结束颜色</param>
-        public GradientBanner(Color StColor, Color EnColor)
+        /// <param name="startColor">渐变的起始颜色</param>
+        /// <param name="endColor">渐变的结束颜色</param>
+        public GradientBanner(Color startColor, Color endColor)
         {
             // Some defaults go straight into fields and others through property setters;
             // BriefTextColor copies _textColor, so it must follow that assignment.
-            this._startColor = StColor;
-            this._endColor = EnColor;
+            this._startColor = startColor;
+            this._endColor = endColor;
             this._textColor = Color.White;
             this.BriefTextColor = _textColor;
             this._drawType = LinearGradientMode.Horizontal;
@@ -618,7 +617,7 @@ namespace FSLib.Windows.Controls
         /// <summary>
         /// Invalidates the control on any event it is attached to.
         /// </summary>
-        private void eh(object sender, EventArgs e)
+        private void InvalidateHandler(object sender, EventArgs e)
         {
             Invalidate();
         }
