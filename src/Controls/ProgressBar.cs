@@ -1,9 +1,9 @@
 /*
  * Extends the standard progress bar so it can show a normal, error or paused state by sending the
- * native PBM_SETSTATE message to its window. ProgressState stores the chosen state in ps_ and
- * applies it at once. WndProc applies the stored state again before every WM_PAINT, so the native
- * bar keeps that state whenever it repaints. The window is created with the PBS_SMOOTHREVERSE
- * style through CreateParams.
+ * native PBM_SETSTATE message to its window. ProgressState stores the chosen state in
+ * _progressState and applies it at once. WndProc applies the stored state again before every
+ * WM_PAINT, so the native bar keeps that state whenever it repaints. The window is created with
+ * the PBS_SMOOTHREVERSE style through CreateParams.
  */
 using System.Windows.Forms;
 using System.Drawing;
@@ -56,7 +56,7 @@ namespace FSLib.Windows.Controls
         /// Holds the last requested state; it starts as Normal, the enum's zero value, which
         /// matches DefaultValue.
         /// </summary>
-        private States ps_;
+        private States _progressState;
         /// <summary>
         /// Gets or sets the ProgressBar state.
         /// </summary>
@@ -65,20 +65,20 @@ namespace FSLib.Windows.Controls
         Description("Gets or sets the ProgressBar state.")]
         public States ProgressState
         {
-            get { return ps_; }
+            get { return _progressState; }
 
             set
             {
-                ps_ = value;
-                SetState(ps_);
+                _progressState = value;
+                SetState(_progressState);
             }
         }
 
         /// <summary>
         /// Sets the state of the ProgressBar.
         /// </summary>
-        /// <param name="State">ProgressBar state.</param>
-        public void SetState(States State)
+        /// <param name="state">ProgressBar state.</param>
+        public void SetState(States state)
         {
             // Every call first resets the bar to the normal state and then sends the requested
             // one, so each call sends two messages.
@@ -89,7 +89,7 @@ namespace FSLib.Windows.Controls
 
             // The enum values differ from the native codes: States.Error is 1 but is sent as
             // PBST_ERROR, which is 2. Any unlisted value falls back to normal.
-            switch (State)
+            switch (state)
             {
                 case States.Normal:
                     {
@@ -141,7 +141,7 @@ namespace FSLib.Windows.Controls
                         // bar and ask for another paint each time.
                         User32.SendMessage(Handle,
                                            PBM_SETSTATE,
-                                           ps_ == States.Error ? PBST_ERROR : ps_ == States.Paused ? PBST_PAUSED : PBST_NORMAL,
+                                           _progressState == States.Error ? PBST_ERROR : _progressState == States.Paused ? PBST_PAUSED : PBST_NORMAL,
                                            0);
                         break;
                     }
