@@ -314,22 +314,22 @@ namespace FSLib.Windows.Dialogs
 
         private void page_PrevEnabledChanged(object sender, EventArgs e)
         {
-            IWizard _step = sender as IWizard;
+            IWizard step = sender as IWizard;
             // Asks the sending page instead of reading event data, so the page's CheckCanPrev
             // result decides the button state.
-            this.btnPrev.Enabled = _step.CheckCanPrev();
+            this.btnPrev.Enabled = step.CheckCanPrev();
         }
 
         private void page_NextEnabledChanged(object sender, EventArgs e)
         {
-            IWizard _step = sender as IWizard;
-            this.btnNext.Enabled = _step.CheckCanNext();
+            IWizard step = sender as IWizard;
+            this.btnNext.Enabled = step.CheckCanNext();
         }
 
         private void page_CancelEnabledChagned(object sender, EventArgs e)
         {
-            IWizard _step = sender as IWizard;
-            this.btnCancel.Enabled = _step.CheckCanCancel();
+            IWizard step = sender as IWizard;
+            this.btnCancel.Enabled = step.CheckCanCancel();
         }
 
         /// <summary>
