@@ -16,7 +16,7 @@ namespace FSLib.Windows.Controls
         private void InitializeComponent()
         {
             this.txtUrl = new System.Windows.Forms.TextBox();
-            this.btnBroswer = new System.Windows.Forms.Button();
+            this.btnBrowser = new System.Windows.Forms.Button();
             this.fbd = new System.Windows.Forms.FolderBrowserDialog();
             this.SuspendLayout();
             // 
@@ -31,22 +31,22 @@ namespace FSLib.Windows.Controls
             this.txtUrl.Size = new System.Drawing.Size(334, 21);
             this.txtUrl.TabIndex = 0;
             // 
-            // btnBroswer
+            // btnBrowser
             // 
-            this.btnBroswer.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnBroswer.Location = new System.Drawing.Point(340, 0);
-            this.btnBroswer.Name = "btnBroswer";
-            this.btnBroswer.Size = new System.Drawing.Size(75, 20);
-            this.btnBroswer.TabIndex = 1;
-            this.btnBroswer.Text = "浏览(&B)..";
-            this.btnBroswer.UseVisualStyleBackColor = true;
-            this.btnBroswer.Click += new System.EventHandler(this.btnBroswer_Click);
+            this.btnBrowser.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnBrowser.Location = new System.Drawing.Point(340, 0);
+            this.btnBrowser.Name = "btnBrowser";
+            this.btnBrowser.Size = new System.Drawing.Size(75, 20);
+            this.btnBrowser.TabIndex = 1;
+            this.btnBrowser.Text = "浏览(&B)..";
+            this.btnBrowser.UseVisualStyleBackColor = true;
+            this.btnBrowser.Click += new System.EventHandler(this.btnBrowser_Click);
             // 
             // FolderSelector
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.Controls.Add(this.btnBroswer);
+            this.Controls.Add(this.btnBrowser);
             this.Controls.Add(this.txtUrl);
             this.Name = "FolderSelector";
             this.Size = new System.Drawing.Size(415, 21);
@@ -55,7 +55,7 @@ namespace FSLib.Windows.Controls
         }
 
         private System.Windows.Forms.TextBox txtUrl;
-        private System.Windows.Forms.Button btnBroswer;
+        private System.Windows.Forms.Button btnBrowser;
         private System.Windows.Forms.FolderBrowserDialog fbd;
     }
 }

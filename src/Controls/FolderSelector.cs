@@ -47,26 +47,26 @@ namespace FSLib.Windows.Controls
             };
         }
 
-        [Localizable(true)]
         /// <summary>
         /// 浏览按钮文本
         /// </summary>
+        [Localizable(true)]
         public string BrowserButtonText
         {
             get
             {
-                return btnBroswer.Text;
+                return btnBrowser.Text;
             }
             set
             {
-                btnBroswer.Text = value;
+                btnBrowser.Text = value;
             }
         }
 
-        [Localizable(true)]
         /// <summary>
         /// 浏览文本框显示文字
         /// </summary>
+        [Localizable(true)]
         public string BrowserDescription
         {
             get { return fbd.Description; }
@@ -144,7 +144,7 @@ namespace FSLib.Windows.Controls
         public event SelectedPathChangedHandler SelectedPathChanged;
 
 
-        private void btnBroswer_Click(object sender, EventArgs e)
+        private void btnBrowser_Click(object sender, EventArgs e)
         {
             // Cancelling the dialog leaves the path as it was and raises nothing.
             if (fbd.ShowDialog() == DialogResult.OK)

@@ -115,7 +115,7 @@ namespace FSLib.Windows.Tests
                 dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
             };
             t.Start();
-            ((Button)fs.Controls["btnBroswer"]).PerformClick();
+            ((Button)fs.Controls["btnBrowser"]).PerformClick();
         }
 
         [Fact]
