@@ -104,23 +104,21 @@ namespace FSLib.Windows.Utils {
         /// <summary>
         /// 取图标
         /// </summary>
-        /// <param name="parentHandler"></param>
+        /// <param name="instanceHandle"></param>
         /// <param name="filename"></param>
-        /// <param name="Index"></param>
+        /// <param name="index"></param>
         /// <returns></returns>
-        public static Icon GetIconByIndex(IntPtr parentHandler, string filename, int Index) {
-            IntPtr RetVal;
-
-            RetVal = ExtractIcon(parentHandler, filename, Index);
+        public static Icon GetIconByIndex(IntPtr instanceHandle, string filename, int index) {
+            IntPtr handle = ExtractIcon(instanceHandle, filename, index);
 
             // Zero means no icon was extracted for that file and index, and 1 that the file is not
             // an executable, DLL or icon file.
-            if (RetVal == IntPtr.Zero || RetVal == new IntPtr(1)) {
+            if (handle == IntPtr.Zero || handle == new IntPtr(1)) {
                 return null;
             } else {
                 // Cloned and then destroyed as in GetIcons, so the returned Icon owns its handle.
-                Icon ico = (Icon)Icon.FromHandle(RetVal).Clone();
-                DestroyIcon(RetVal);
+                Icon ico = (Icon)Icon.FromHandle(handle).Clone();
+                DestroyIcon(handle);
                 return ico;
             }
 
@@ -129,10 +127,10 @@ namespace FSLib.Windows.Utils {
         /// <summary>
         /// 从指定文件获取图标
         /// </summary>
-        /// <param name="_ip"></param>
+        /// <param name="instanceHandle"></param>
         /// <param name="icon"></param>
         /// <returns></returns>
-        public static Icon GetIcon(IntPtr _ip, string icon) {
+        public static Icon GetIcon(IntPtr instanceHandle, string icon) {
             int n = 0;
             if (string.IsNullOrEmpty(icon)) return null;
             // A trailing ",number" counts as an index only when the last comma comes after the
@@ -146,8 +144,7 @@ namespace FSLib.Windows.Utils {
             // Without a parsable index, n stays 0, which selects the file's first icon.
             // Surrounding quotes are removed only after the index is cut off, so a quoted path
             // followed by an index still resolves.
-            Icon ico = GetIconByIndex(_ip, icon.Trim('"'), n);
-            return ico;
+            return GetIconByIndex(instanceHandle, icon.Trim('"'), n);
         }
 
         /// <summary>
